@@ -7,7 +7,7 @@ public class UILabel : MonoBehaviour {
 	public Vector3 btnOffset;
 	private Vector3 btnPos;
     public bool isVisible;
-	public Manager mgr;
+	public VRLabel mgr;
     // Use this for initialization
     void Start () 
 	{
