@@ -49,6 +49,7 @@ namespace UnityEngine
     {
         public static Color red => new Color(1, 0, 0, 1);
         public static Color white => new Color(1, 1, 1, 1);
+        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     public record struct Color32(byte r, byte g, byte b, byte a)
