@@ -43,8 +43,9 @@ static class Program
         Step("two-finger pinch", () => Input.touches = new[] { Finger(-50, -50), Finger(150, 50) }, Orbit);
         Step("tap on the lens", () => scene.parts[0].ShowLabel(), Label);
         Step("gaze on the body", () => scene.parts[1].VRShowLabel(true), Gaze);
-        Step("gaze off the body", () => scene.parts[1].VRShowLabel(false), Gaze);
         Step("gaze on the VR button", () => scene.vrButton.SetGazedAt(true), Gaze);
+        Step("gaze on the body", () => scene.parts[1].VRShowLabel(true), Gaze);
+        Step("gaze off the body", () => scene.parts[1].VRShowLabel(false), Gaze);
         Step("gaze off the VR button", () => scene.vrButton.SetGazedAt(false), Gaze);
         Step("Escape", () => Input.keysDown.Add(KeyCode.Escape));
         Step("No", () => scene.ui.ExitNo());

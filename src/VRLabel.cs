@@ -14,8 +14,7 @@ public class VRLabel : MonoBehaviour
 
     public void SetGazedAt(bool gazedAt)
     {
-        // Each call flips isExplode regardless of gazedAt, Start included.
-        isExplode = !isExplode;
+        isExplode = gazedAt;
         GetComponent<Renderer>().material.color = gazedAt ? Color.red : Color.white;
     }
 }

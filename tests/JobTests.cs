@@ -260,23 +260,26 @@ public class JobTests
     }
 
     [Fact]
-    public void GazeFlipsIsExplodeAndShowsPartLabelsOnlyWhileItIsSet()
+    public void GazeSetsIsExplodeAndShowsPartLabelsOnlyWhileItIsSet()
     {
         var s = Launch();
         var body = s.parts[1];
+        Assert.False(s.vrButton.isExplode);
+        body.VRShowLabel(true);
+        Assert.False(body.isVisible);
+        Assert.Equal(Color.white, ColorOf(body));
+        s.vrButton.SetGazedAt(true);
+        s.vrButton.SetGazedAt(true);
         Assert.True(s.vrButton.isExplode);
+        Assert.Equal(Color.red, ColorOf(s.vrButton));
         body.VRShowLabel(true);
         Assert.True(body.isVisible);
         Assert.Equal(Color.red, ColorOf(body));
         body.VRShowLabel(false);
         Assert.False(body.isVisible);
         Assert.Equal(Color.white, ColorOf(body));
-        s.vrButton.SetGazedAt(true);
+        s.vrButton.SetGazedAt(false);
         Assert.False(s.vrButton.isExplode);
-        Assert.Equal(Color.red, ColorOf(s.vrButton));
-        body.VRShowLabel(true);
-        Assert.False(body.isVisible);
-        Assert.Equal(Color.white, ColorOf(body));
     }
 
     [Fact]
