@@ -44,9 +44,9 @@ public class MouseOrbit : MonoBehaviour {
 					distance = Mathf.Clamp(distance - Input.GetAxis("Mouse ScrollWheel") * 5, distanceMin, distanceMax);
 
 					RaycastHit hit;
-					if (Physics.Linecast(target.position, transform.position, out hit) && hit.distance > distance) 
+					if (Physics.Linecast(target.position, transform.position, out hit) && hit.distance < distance) 
 					{
-						distance -=hit.distance;
+						distance = hit.distance;
 					}
 					Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
 					Vector3 position = rotation * negDistance + target.position;
