@@ -27,6 +27,7 @@ public class UIManager : MonoBehaviour
     void Start()
     {
         Debug.Log("language str: "+ PlayerPrefs.GetString("LanguageSelect"));
+        isEnglish = PlayerPrefs.GetString("isEnglish") == "true";
 
         if (PlayerPrefs.GetString("LanguageSelect") == "false" || string.IsNullOrEmpty(PlayerPrefs.GetString("LanguageSelect")))
         {
@@ -190,7 +191,7 @@ public class UIManager : MonoBehaviour
     }
     
     /// <summary>
-    /// isEnglish is not read from PlayerPrefs, so the first call always selects English.
+    /// isEnglish starts from the stored language, so with none stored the first call selects English.
     /// </summary>
     public void ChangeLanguage()
     {
