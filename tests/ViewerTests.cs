@@ -4,8 +4,8 @@ using UnityEngine.UI;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of ../shared/JOBS.md, then the rules they rest on, through the start's scene.</summary>
-public class JobTests
+/// <summary>One test a feature of the viewer, then the rules the features rest on, through the start's scene.</summary>
+public class ViewerTests
 {
     static readonly Color orange = new Color32(247, 143, 30, 255);
 
