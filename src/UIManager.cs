@@ -221,10 +221,10 @@ public class UIManager : MonoBehaviour
     /// Any value other than "English" selects Arabic; the closing InfoPanel toggle opens the panel
     /// when it was hidden, as on first launch.
     /// </summary>
-    public void ChangeLanguage(string st)
+    public void ChangeLanguage(string language)
     {
         string str;
-        if(st == "English")
+        if(language == "English")
         {
             eNObjects.SetActive(true);
             aRObjects.SetActive(false);
@@ -277,8 +277,8 @@ public class UIManager : MonoBehaviour
         anim.SetBool("isExploding", isExploding);
     }
 
-    public void LoadScene(string str)
+    public void LoadScene(string sceneName)
     {
-        SceneManager.LoadScene(str);
+        SceneManager.LoadScene(sceneName);
     }
 }
